@@ -217,6 +217,10 @@ namespace UnityEngine
             }
         }
 
+        public int childCount => children.Count;
+
+        public Transform GetChild(int index) => children[index];
+
         public Vector3 position
         {
             get => parent == null ? localPosition : parent.position + parent.rotation * localPosition;
