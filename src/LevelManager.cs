@@ -24,6 +24,7 @@ public class LevelManager : MonoBehaviour {
         // Random.Range with ints excludes the upper bound, so both values are 0 or 1.
         randomRock = Random.Range(0, 2);
         ranAng = Random.Range(0, 2);
+        Instantiate(rockPref[randomRock], instaPos[randomRockPos].position, Quaternion.Euler(angle[ranAng]));
 	}
 	
 	// Update is called once per frame

@@ -92,6 +92,7 @@ public class MapSelectionButton : MonoBehaviour {
                     // Saved as the map's id, the owned value checked in Start.
                     PlayerPrefs.SetInt("map" + mapID, mapID);
                     PlayerPrefs.SetInt("selectedMap", mapID);
+                    locked = false;
 
                     isSelectedMapImage.GetComponent<Image>().color = new Color32((byte)0, (byte)129, (byte)219, (byte)255);
 

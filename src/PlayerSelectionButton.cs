@@ -57,8 +57,8 @@ public class PlayerSelectionButton : MonoBehaviour {
         getPref = PlayerPrefs.GetInt("player");
         int playerCoins = PlayerPrefs.GetInt("coins");
         getCoins = PlayerPrefs.GetInt("coins");
-        int selectedCharType = PlayerPrefs.GetInt("IsEpic");
-        getSelectedType = PlayerPrefs.GetInt("IsEpic");
+        int selectedCharType = PlayerPrefs.GetInt("SelectedCharType");
+        getSelectedType = PlayerPrefs.GetInt("SelectedCharType");
         // The lock state comes from thisPlayerID2's key, while the purchase below writes both ids'
         // keys.
         if (getPlayer == thisPlayerID2)
@@ -72,8 +72,8 @@ public class PlayerSelectionButton : MonoBehaviour {
             locked = true;
         }
         getPlayer = PlayerPrefs.GetInt("character" + thisPlayerID);
-        // A button shows as selected only when "player" matches and the "IsEpic" flag (0 normal, 1
-        // epic) matches this button's kind, since normal and epic buttons can share an id.
+        // A button shows as selected only when "player" matches and the "SelectedCharType" flag (0
+        // normal, 1 epic) matches this button's kind, since normal and epic buttons can share an id.
         if (getPref == thisPlayerID)
         {
             if (getSelectedType == 0 && !epicCharacter)
@@ -172,6 +172,7 @@ public class PlayerSelectionButton : MonoBehaviour {
                     PlayerPrefs.SetInt("character" + thisPlayerID, thisPlayerID);
                     PlayerPrefs.SetInt("character" + thisPlayerID2, thisPlayerID2);
                     PlayerPrefs.SetInt("player", thisPlayerID);
+                    locked = false;
 
                     GetComponent<Image>().sprite = Selected;
                     textComp.text = strSel;

@@ -48,6 +48,7 @@ public class SmoothFollow : MonoBehaviour {
     }
     public void SetDifference()
     {
+        difference = transform.position - lookAt.position;
     }
    public void StartLerpingCamToStartingView()
     {
