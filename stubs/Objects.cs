@@ -69,6 +69,11 @@ namespace UnityEngine
             Host.objects.Add(this);
         }
 
+        /// <summary>
+        /// The first active object in the scene with this name.
+        /// </summary>
+        public static GameObject Find(string name) => Host.objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
+
         public bool activeSelf => active;
 
         public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);

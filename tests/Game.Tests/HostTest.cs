@@ -17,4 +17,17 @@ public abstract class HostTest
     {
         return new GameObject(name).AddComponent<T>();
     }
+
+    protected static void Frames(int count, float length = 0.02f)
+    {
+        for (int i = 0; i < count; i++)
+        {
+            Host.Frame(length);
+        }
+    }
+
+    protected static void AssertNear(Vector3 expected, Vector3 actual)
+    {
+        Assert.True(Vector3.Distance(expected, actual) < 0.01f, "expected " + expected + ", got " + actual);
+    }
 }
