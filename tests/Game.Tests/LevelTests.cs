@@ -153,6 +153,7 @@ public class LevelTests : HostTest
         AssertNear(level.respawnPoints[1].position, player.transform.position);
         AssertNear(Vector3.zero, player.transform.eulerAngles);
         Assert.Equal("+0", level.flipsLabel.text);
+        Assert.Equal(0, player.GetComponent<NoRagColCheck>().checkFlipsScript.currentFlips);
         Assert.False(level.swipe.hasSwiped);
         Assert.Equal("NoAnim", player.GetComponent<Animator>().state);
     }

@@ -18,7 +18,7 @@ public class PropTests : HostTest
         Frames(10);
         Assert.Equal(270f, swing.transform.eulerAngles.x, 2);
         Frames(1);
-        Assert.Equal(285f, swing.transform.eulerAngles.x, 2);
+        AssertNear(new Vector3(285, 0, 0), swing.transform.eulerAngles);
     }
 
     static RealDragBlock Ball()

@@ -138,8 +138,10 @@ public class ShopTests : HostTest
     [Fact]
     public void MapButtonsStartWithPriceLockAndSelection()
     {
-        MapSelectionButton chosen = Map(0, 0), locked = Map(2, 300);
+        PlayerPrefs.SetInt("map1", 1);
+        MapSelectionButton chosen = Map(0, 0), owned = Map(1, 100), locked = Map(2, 300);
         Host.Frame(0.02f);
+        Assert.False(owned.lockImage.activeSelf);
         Assert.Equal("300", locked.priceText.text);
         Assert.True(locked.lockImage.activeSelf);
         Assert.Same(chosen.gameObject, manager.selectedButton);
