@@ -159,7 +159,7 @@ namespace UnityEngine
 
         static IEnumerable<MonoBehaviour> Running()
         {
-            return objects.Where(g => g.inScene && g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(b => b.enabled);
+            return objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(b => b.enabled);
         }
 
         static void Send(string methodName)
