@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Picks random rock values at start and raises the level each time ColSystem reports a correct
-/// fall.
+/// Places a random rock at a random point and angle at start, and raises the level each time
+/// ColSystem reports a correct fall.
 /// </summary>
 public class LevelManager : MonoBehaviour {
 
