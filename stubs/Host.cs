@@ -31,12 +31,9 @@ namespace UnityEngine
         /// </summary>
         public static void Frame(float length)
         {
-            foreach (GameObject g in objects.ToList())
+            foreach (GameObject g in objects.Where(g => g.transform.parent == null && g.activeSelf).ToList())
             {
-                if (g.activeInHierarchy)
-                {
-                    Awaken(g);
-                }
+                Awaken(g);
             }
             List<MonoBehaviour> unstarted;
             while ((unstarted = Running().Where(b => !b.started).ToList()).Count > 0)
