@@ -17,6 +17,7 @@ public class Wheel : MonoBehaviour {
     int numSpins;
     [HideInInspector]
     int intSelection;
+    float turned;
 
     public bool isSpinButton;
 
@@ -43,7 +44,14 @@ public class Wheel : MonoBehaviour {
         {
             if (startSpinning == true)
             {
-                
+                // Two turns a second, numSpins whole turns and then intSelection twentieths of a turn.
+                float step = Mathf.Min(720 * Time.deltaTime, numSpins * 360 + intSelection * 18 - turned);
+                transform.Rotate(0, 0, step);
+                turned += step;
+                if (turned >= numSpins * 360 + intSelection * 18)
+                {
+                    startSpinning = false;
+                }
             }
         }
 	}

@@ -112,6 +112,8 @@ namespace UnityEngine
 
         public static float Atan2(float y, float x) => (float)System.Math.Atan2(y, x);
 
+        public static float Min(float a, float b) => a < b ? a : b;
+
         public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
     }
 

@@ -138,9 +138,20 @@ public class RewardTests : HostTest
         wheel.isWheel = true;
         Wheel button = Make<Wheel>();
         button.wheel = wheel.gameObject;
+        Host.Frame(0.02f);
         button.SpinWheel();
         Assert.True(wheel.startSpinning);
         Assert.False(button.startSpinning);
+        int frames = 0;
+        for (; frames < 600 && wheel.startSpinning; frames++)
+        {
+            Host.Frame(0.02f);
+        }
+        Assert.False(wheel.startSpinning);
+        // At 14.4 degrees a frame, only the last frame turns less.
+        float rest = (float)System.Math.Round(wheel.transform.eulerAngles.z) % 360;
+        Assert.Equal(0, rest % 18);
+        Assert.InRange((frames * 14.4f - rest) / 360, 10, 19.1f);
     }
 
     [Fact]
