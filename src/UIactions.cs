@@ -137,6 +137,7 @@ public class UIactions : MonoBehaviour {
         PlayerPrefs.SetInt("SpChar", 1);
         PlayerPrefs.SetInt("character" + 7, 7);
         PlayerPrefs.SetInt("player", 7);
+        PlayerPrefs.SetInt("SelectedCharType", 0);
         Application.OpenURL("https://play.google.com/store/apps/details?id=com.CyveTec.CraftyCliffJump");
         rateUsMessage.SetActive(true);
     }

@@ -117,8 +117,7 @@ public class ShopTests : HostTest
         Assert.Equal(5, PlayerPrefs.GetInt("player"));
     }
 
-    [Fact]
-    public void AfterACardDrawTheSpecialButtonIsInUseNotTheNormalOne()
+    static void DrawCard()
     {
         EpicCharRandom draw = Make<EpicCharRandom>();
         draw.anim = draw.gameObject.AddComponent<Animator>();
@@ -128,11 +127,32 @@ public class ShopTests : HostTest
             draw.cards[i] = new GameObject("Card" + i);
         }
         draw.FlipCard();
+    }
+
+    [Fact]
+    public void AfterACardDrawTheSpecialButtonIsInUseNotTheNormalOne()
+    {
+        DrawCard();
         int card = PlayerPrefs.GetInt("player");
         PlayerSelectionButton normal = Character(card), epic = Character(card, 0, true);
         Host.Frame(0.02f);
         Assert.Same(notSelected, normal.GetComponent<Image>().sprite);
         Assert.Same(selected, epic.GetComponent<Image>().sprite);
+    }
+
+    [Fact]
+    public void RatingAfterACardDrawSelectsSevenOfTheNormalKind()
+    {
+        DrawCard();
+        UIactions rate = Make<UIactions>();
+        rate.rateUsMessage = new GameObject("Thanks");
+        rate.RateGame();
+        PlayerSelectionButton seven = Character(7, 0, false, true);
+        Level level = new Level();
+        Host.Frame(0.02f);
+        Assert.Same(selected, seven.GetComponent<Image>().sprite);
+        Assert.True(level.normalCharacter.activeSelf);
+        Assert.False(level.epicCharacter.activeSelf);
     }
 
     [Fact]
