@@ -45,10 +45,11 @@ public class Wheel : MonoBehaviour {
             if (startSpinning == true)
             {
                 // Two turns a second, numSpins whole turns and then intSelection twentieths of a turn.
-                float step = Mathf.Min(720 * Time.deltaTime, numSpins * 360 + intSelection * 18 - turned);
+                float target = numSpins * 360 + intSelection * 18;
+                float step = Mathf.Min(720 * Time.deltaTime, target - turned);
                 transform.Rotate(0, 0, step);
                 turned += step;
-                if (turned >= numSpins * 360 + intSelection * 18)
+                if (turned >= target)
                 {
                     startSpinning = false;
                 }
