@@ -18,6 +18,20 @@ public abstract class HostTest
         return new GameObject(name).AddComponent<T>();
     }
 
+    protected static EpicCharRandom CardDraw()
+    {
+        EpicCharRandom draw = Make<EpicCharRandom>();
+        draw.flipMenu = draw.gameObject;
+        draw.anim = draw.gameObject.AddComponent<Animator>();
+        draw.cards = new GameObject[9];
+        for (int i = 0; i < 9; i++)
+        {
+            draw.cards[i] = new GameObject("Card" + i);
+            draw.cards[i].SetActive(false);
+        }
+        return draw;
+    }
+
     protected static void Frames(int count, float length = 0.02f)
     {
         for (int i = 0; i < count; i++)

@@ -6,20 +6,6 @@ using Xunit;
 
 public class RewardTests : HostTest
 {
-    static EpicCharRandom CardDraw()
-    {
-        EpicCharRandom draw = Make<EpicCharRandom>();
-        draw.flipMenu = draw.gameObject;
-        draw.anim = draw.gameObject.AddComponent<Animator>();
-        draw.cards = new GameObject[9];
-        for (int i = 0; i < 9; i++)
-        {
-            draw.cards[i] = new GameObject("Card" + i);
-            draw.cards[i].SetActive(false);
-        }
-        return draw;
-    }
-
     [Fact]
     public void DailyButtonOpensTheDrawAndACardBecomesThePlayer()
     {

@@ -117,22 +117,10 @@ public class ShopTests : HostTest
         Assert.Equal(5, PlayerPrefs.GetInt("player"));
     }
 
-    static void DrawCard()
-    {
-        EpicCharRandom draw = Make<EpicCharRandom>();
-        draw.anim = draw.gameObject.AddComponent<Animator>();
-        draw.cards = new GameObject[9];
-        for (int i = 0; i < 9; i++)
-        {
-            draw.cards[i] = new GameObject("Card" + i);
-        }
-        draw.FlipCard();
-    }
-
     [Fact]
     public void AfterACardDrawTheSpecialButtonIsInUseNotTheNormalOne()
     {
-        DrawCard();
+        CardDraw().FlipCard();
         int card = PlayerPrefs.GetInt("player");
         PlayerSelectionButton normal = Character(card), epic = Character(card, 0, true);
         Host.Frame(0.02f);
@@ -143,7 +131,7 @@ public class ShopTests : HostTest
     [Fact]
     public void RatingAfterACardDrawSelectsSevenOfTheNormalKind()
     {
-        DrawCard();
+        CardDraw().FlipCard();
         UIactions rate = Make<UIactions>();
         rate.rateUsMessage = new GameObject("Thanks");
         rate.RateGame();
