@@ -76,8 +76,9 @@ public class CoinSpawner : MonoBehaviour {
 
     void Update()
     {
-        // Set by NoRagColCheck when all respawn points have been used and a new round begins.
-        if (Player.GetComponent<NoRagColCheck>().reInstaCoins)
+        // Set by NoRagColCheck when all respawn points have been used and a new round begins; a
+        // coin rush grid is laid once and not refilled.
+        if (!coinRush && Player.GetComponent<NoRagColCheck>().reInstaCoins)
         {
             int randomCoinLimit = Random.Range(1, coinSpawnLimit);
             for (int i = 0; i < instantiatedCoins.Length; i++)
@@ -108,8 +109,12 @@ public class CoinSpawner : MonoBehaviour {
                 go.transform.parent = this.transform;
                 instantiatedCoins[i] = go;
             }
-            // Cleared after one refill so coins are respawned once per round.
-            Player.GetComponent<NoRagColCheck>().reInstaCoins = false;
         }
+    }
+
+    void LateUpdate()
+    {
+        // Cleared after every spawner's Update has seen it, so each refills once per round.
+        Player.GetComponent<NoRagColCheck>().reInstaCoins = false;
     }
 }

@@ -158,19 +158,39 @@ public class LevelTests : HostTest
         Assert.Equal("NoAnim", player.GetComponent<Animator>().state);
     }
 
+    CoinSpawner Spawner(bool coinRush)
+    {
+        CoinSpawner spawner = Make<CoinSpawner>();
+        spawner.coinRush = coinRush;
+        spawner.normalMap = !coinRush;
+        spawner.coinSpawnLimit = 5;
+        spawner.CoinPrefab = level.coinSpawner.CoinPrefab;
+        spawner.space = 1;
+        spawner.leftStart = level.coinSpawner.leftStart;
+        spawner.leftLimit = level.coinSpawner.leftLimit;
+        spawner.lowerLimit = level.coinSpawner.lowerLimit;
+        spawner.heightLimit = level.coinSpawner.heightLimit;
+        spawner.Player = level.normalCharacter;
+        Host.Frame(0.02f);
+        return spawner;
+    }
+
     [Fact]
     public void AfterTheLastPointTheRoundGoesUpAndCoinsComeBack()
     {
         Start();
         NoRagColCheck player = level.normalCharacter.GetComponent<NoRagColCheck>();
+        CoinSpawner second = Spawner(false), rush = Spawner(true);
         GameObject firstCoin = level.coinSpawner.transform.GetChild(0).gameObject;
+        GameObject secondCoin = second.transform.GetChild(0).gameObject;
         player.positionCounter = 2;
         EnterWater(level.normalCharacter, 30);
         Assert.Equal("Round 2", level.roundLabel.text);
         Assert.Equal(0, player.positionCounter);
         Host.Frame(0.02f);
-        Assert.True(firstCoin == null);
+        Assert.True(firstCoin == null && secondCoin == null);
         Assert.NotEqual(0, level.coinSpawner.transform.childCount);
+        Assert.Equal(11 * 14, rush.transform.childCount);
         Assert.False(player.reInstaCoins);
     }
 
@@ -198,16 +218,7 @@ public class LevelTests : HostTest
     public void CoinRushLaysAFullGrid()
     {
         Start();
-        CoinSpawner rush = Make<CoinSpawner>();
-        rush.coinRush = true;
-        rush.CoinPrefab = level.coinSpawner.CoinPrefab;
-        rush.space = 1;
-        rush.leftStart = level.coinSpawner.leftStart;
-        rush.leftLimit = level.coinSpawner.leftLimit;
-        rush.lowerLimit = level.coinSpawner.lowerLimit;
-        rush.heightLimit = level.coinSpawner.heightLimit;
-        rush.Player = level.normalCharacter;
-        Host.Frame(0.02f);
+        CoinSpawner rush = Spawner(true);
         Assert.Equal(11 * 14, rush.transform.childCount);
         AssertNear(new Vector3(-5, 2, 0), rush.transform.GetChild(0).position);
     }
