@@ -103,6 +103,7 @@ public class Swipe : MonoBehaviour
             noRagScript.restartAnimation = false;
             playBackToNormal = false;
             tapCounter = 0;
+            drawWeb = false;
         }
 
         if (drawWeb)
@@ -124,15 +125,14 @@ public class Swipe : MonoBehaviour
 
     void OnMouseDown()
     {
+        pos1 = Input.mousePosition;
+        // z = 10 gives ScreenToWorldPoint a depth; with zero it would return the camera
+        // position for every touch.
+        pos1.z = 10;
+        pos1 = Camera.main.ScreenToWorldPoint(pos1);
+        touchPos1 = Input.mousePosition;
         if (hasSwiped == false)
         {
-            pos1 = Input.mousePosition;
-            // z = 10 gives ScreenToWorldPoint a depth; with zero it would return the camera
-            // position for every touch.
-            pos1.z = 10;
-            pos1 = Camera.main.ScreenToWorldPoint(pos1);
-            touchPos1 = Input.mousePosition;
-
             if (!firtTap)
             {
                 if (specialCharacter == false)

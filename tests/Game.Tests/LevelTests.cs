@@ -92,7 +92,7 @@ public class LevelTests : HostTest
         GameObject hero = level.epicCharacter;
         Swipe(0, 0, 400, 300);
         Vector3 before = hero.transform.position;
-        Swipe(0, 0, 600, 0);
+        Swipe(-1000, 0, -400, 0);
         Assert.Equal("Batman", hero.GetComponent<Animator>().state);
         Assert.True(hero.GetComponent<Rigidbody>().isKinematic);
         Frames(1, 0.9f);
