@@ -59,6 +59,7 @@ public class EpicCharRandom : MonoBehaviour {
         PlayerPrefs.SetInt("PlayersCounter", counter);
         cards[selectedCard].SetActive(true);
         anim.SetTrigger("SpinCard");
+        timer = 0;
         startFlipping = true;
     }
 }

@@ -25,6 +25,10 @@ public class RewardTests : HostTest
         Assert.True(draw.gameObject.activeSelf);
         Frames(1, 0.5f);
         Assert.False(draw.gameObject.activeSelf);
+        daily.OpenFlipMenu();
+        draw.FlipCard();
+        Frames(1, 1);
+        Assert.True(draw.gameObject.activeSelf);
     }
 
     [Fact]
