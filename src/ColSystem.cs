@@ -8,7 +8,8 @@ using UnityEngine.SceneManagement;
 public class ColSystem : MonoBehaviour {
 
 	public Transform[] allInitialState;
-    Transform[] InitialState;
+    Vector3[] initialPositions;
+    Quaternion[] initialRotations;
     public GameObject mainBone2;
     public GameObject bone3;
     public GameObject bone4;
@@ -34,12 +35,13 @@ public class ColSystem : MonoBehaviour {
     float timer;
 	void Start () 
     {
-        // Copies the references only, not the transforms' values, so restoring them later does not
-        // move anything back.
-        InitialState = new Transform[allInitialState.Length];
+        // Keeps each transform's starting pose, which the reset puts back.
+        initialPositions = new Vector3[allInitialState.Length];
+        initialRotations = new Quaternion[allInitialState.Length];
         for (int i = 0; i < allInitialState.Length; i++)
         {
-            InitialState[i] = allInitialState[i];
+            initialPositions[i] = allInitialState[i].localPosition;
+            initialRotations[i] = allInitialState[i].localRotation;
         }
 	}
 	
@@ -87,7 +89,8 @@ public class ColSystem : MonoBehaviour {
                 bone5.GetComponent<Rigidbody>().isKinematic = true;
                 for (int i = 0; i < allInitialState.Length; i++)
                 {
-                    allInitialState[i] = InitialState[i];
+                    allInitialState[i].localPosition = initialPositions[i];
+                    allInitialState[i].localRotation = initialRotations[i];
                 }
                 swipeScript.hasSwiped = false;
                 

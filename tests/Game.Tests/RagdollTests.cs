@@ -13,7 +13,6 @@ public class RagdollTests : HostTest
         dive.player = dive.gameObject;
         dive.gameObject.AddComponent<Rigidbody>();
         dive.allBones = new GameObject[10];
-        dive.allInitialState = new Transform[0];
         dive.restartPos = new GameObject("Restart").transform;
         dive.restartPos.position = new Vector3(0, 10, 0);
         dive.swipeScript = Make<Swipe>();
@@ -37,6 +36,7 @@ public class RagdollTests : HostTest
             bones[i].moveScript = move;
             bones[i].rigidController = true;
         }
+        dive.allInitialState = new[] { bones[8].transform };
         dive.belly1 = bones[belly].gameObject;
         dive.checkColScript = bones[0];
         dive.mainBone2 = bones[1].gameObject;
@@ -86,6 +86,8 @@ public class RagdollTests : HostTest
     public void GoodDiveRaisesTheLevelAndResetsThePlayerLater()
     {
         Rig(5);
+        bones[8].transform.position = Vector3.one;
+        bones[8].transform.eulerAngles = new Vector3(0, 0, 90);
         AllBonesEnterWater();
         Assert.Same(bones[8].gameObject, dive.allBones[8]);
         Frames(2);
@@ -97,6 +99,8 @@ public class RagdollTests : HostTest
         Assert.Equal(dive.restartPos.position, dive.transform.position);
         Assert.True(dive.GetComponent<Rigidbody>().isKinematic && bones[4].GetComponent<Rigidbody>().isKinematic);
         Assert.False(dive.swipeScript.hasSwiped);
+        AssertNear(Vector3.zero, bones[8].transform.position);
+        AssertNear(Vector3.zero, bones[8].transform.eulerAngles);
     }
 
     [Fact]
