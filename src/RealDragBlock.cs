@@ -124,7 +124,7 @@ public class RealDragBlock : MonoBehaviour {
             {
                 if (touch.phase == TouchPhase.Began)
                 {
-                    pos1 = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
+                    pos1 = Camera.main.ScreenToWorldPoint(new Vector3(touch.position.x, touch.position.y, 10));
                     if (GetComponent<SpringJoint>() == null)
                     {
                     }
@@ -167,7 +167,7 @@ public class RealDragBlock : MonoBehaviour {
                 if (touch.phase == TouchPhase.Ended)
                 {
                     fall = true;
-                    pos2 = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+                    pos2 = Camera.main.ScreenToWorldPoint(new Vector3(touch.position.x, touch.position.y, 10));
                     angle = Mathf.Atan2(pos2.y - pos1.y, pos2.x - pos1.x) * 180 / Mathf.PI;
                     textLetter.GetComponent<Text>().text = angle.ToString("f5");
                     Destroy(GetComponent<SpringJoint>());
