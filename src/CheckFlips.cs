@@ -37,13 +37,12 @@ public class CheckFlips : MonoBehaviour
     {
         if (!isStaticTrigger && !stopCountingFlips)
         {
-            // Turning the parent off and on restarts its enabled state, which replays any
-            // animation on it.
-            flipsText[0].transform.parent.gameObject.SetActive(false);
-            flipsText[0].transform.parent.gameObject.SetActive(true);
-
             if (col.tag == "FlipTrigger")
             {
+                // Turning the parent off and on restarts its enabled state, which replays any
+                // animation on it.
+                flipsText[0].transform.parent.gameObject.SetActive(false);
+                flipsText[0].transform.parent.gameObject.SetActive(true);
                 currentFlips++;
 
                 for (int i = 0; i < flipsText.Length; i++)
