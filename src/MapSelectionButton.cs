@@ -56,9 +56,9 @@ public class MapSelectionButton : MonoBehaviour {
 
             // Selected colours: solid blue fill and a half-transparent dark blue shadow, shared
             // with SelectMap.
-            isSelectedMapImage.GetComponent<Image>().color = new Color32((byte)0, (byte)129, (byte)219, (byte)255);
+            isSelectedMapImage.GetComponent<Image>().color = new Color32(0, 129, 219, 255);
 
-            shadowImage.GetComponent<Image>().color = new Color32((byte)0, (byte)45, (byte)107, (byte)100);
+            shadowImage.GetComponent<Image>().color = new Color32(0, 45, 107, 100);
 
             lockImage.SetActive(false);
             transparentImage.SetActive(false);
@@ -94,9 +94,9 @@ public class MapSelectionButton : MonoBehaviour {
                     PlayerPrefs.SetInt("selectedMap", mapID);
                     locked = false;
 
-                    isSelectedMapImage.GetComponent<Image>().color = new Color32((byte)0, (byte)129, (byte)219, (byte)255);
+                    isSelectedMapImage.GetComponent<Image>().color = new Color32(0, 129, 219, 255);
 
-                    shadowImage.GetComponent<Image>().color = new Color32((byte)0, (byte)45, (byte)107, (byte)100);
+                    shadowImage.GetComponent<Image>().color = new Color32(0, 45, 107, 100);
 
                     // The selection manager is told the new choice so it can restyle the previous
                     // button.
@@ -112,9 +112,9 @@ public class MapSelectionButton : MonoBehaviour {
                 // An owned map is selected for free.
                 PlayerPrefs.SetInt("selectedMap", mapID);
 
-                isSelectedMapImage.GetComponent<Image>().color = new Color32((byte)0, (byte)129, (byte)219, (byte)255);
+                isSelectedMapImage.GetComponent<Image>().color = new Color32(0, 129, 219, 255);
 
-                shadowImage.GetComponent<Image>().color = new Color32((byte)0, (byte)45, (byte)107, (byte)100);
+                shadowImage.GetComponent<Image>().color = new Color32(0, 45, 107, 100);
 
                 selManager.ChangeButtonForMap(this.gameObject);
             }

@@ -130,7 +130,7 @@ public class PlayerSelectionButton : MonoBehaviour {
                     // The parent's name must have at least 7 characters and a digit at index 6, or
                     // Substring or int.Parse throws and the purchase stops before any coins are
                     // taken.
-                    var x = ((GameObject)this.gameObject.transform.parent.gameObject).name;
+                    var x = this.gameObject.transform.parent.gameObject.name;
                     int bytecount = x.Length;
 
                     if (bytecount > 7)
