@@ -17,7 +17,6 @@ public class CoinLoader : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
     {
-        PlayerPrefs.GetInt("coins");
         currentCoins = PlayerPrefs.GetInt("coins");
         GetComponent<Text>().text = currentCoins.ToString("f0");
     }

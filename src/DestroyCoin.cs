@@ -7,7 +7,6 @@ public class DestroyCoin : MonoBehaviour {
 
     void OnTriggerEnter()
     {
-        PlayerPrefs.GetInt("coins");
         int randomG = PlayerPrefs.GetInt("coins");
         randomG += 1;
         PlayerPrefs.SetInt("coins", randomG);

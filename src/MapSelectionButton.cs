@@ -28,13 +28,10 @@ public class MapSelectionButton : MonoBehaviour {
 	void Start () 
     {   
         priceText.text = mapValue.ToString("f0");
-        PlayerPrefs.GetInt("map" + mapID);
         // A map counts as owned when its key stores its own id; a missing key reads as 0, so map 0
         // is always unlocked.
         getPref = PlayerPrefs.GetInt("map" + mapID);
-        PlayerPrefs.GetInt("coins");
         currentCoins = PlayerPrefs.GetInt("coins");
-        PlayerPrefs.GetInt("selectedMap");
         selectMap = PlayerPrefs.GetInt("selectedMap");
 
         if (getPref == mapID)
@@ -69,15 +66,11 @@ public class MapSelectionButton : MonoBehaviour {
     public void SelectMap()
     {
 
-        PlayerPrefs.GetInt("map" + mapID);
         getPref = PlayerPrefs.GetInt("map" + mapID);
-        PlayerPrefs.GetInt("coins");
         currentCoins = PlayerPrefs.GetInt("coins");
-        PlayerPrefs.GetInt("selectedMap");
         selectMap = PlayerPrefs.GetInt("selectedMap");
 
         // Picking the map already chosen does nothing.
-        selectMap = PlayerPrefs.GetInt("selectedMap");
         if (selectMap != mapID)
         {
             if (locked)

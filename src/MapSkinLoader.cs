@@ -23,9 +23,7 @@ public class MapSkinLoader : MonoBehaviour {
         {
             PlayerPrefs.SetInt("price", 100);
         }
-        PlayerPrefs.GetInt("selectedMap");
         currentMap = PlayerPrefs.GetInt("selectedMap");
-        PlayerPrefs.GetInt("player");
         currentPlayer = PlayerPrefs.GetInt("player");
 
         for (int i = 0; i < allCubeObjects.Length; i++)

@@ -50,14 +50,10 @@ public class PlayerSelectionButton : MonoBehaviour {
         }
         // An owned character is stored as "character"+id holding its own id, so an unset key (0)
         // reads as locked for any id other than 0.
-        int playerToBeCheck = PlayerPrefs.GetInt("character" + thisPlayerID);
         getPlayer = PlayerPrefs.GetInt("character" + thisPlayerID2);
         //player that we selected
-        int playerSelected = PlayerPrefs.GetInt("player");
         getPref = PlayerPrefs.GetInt("player");
-        int playerCoins = PlayerPrefs.GetInt("coins");
         getCoins = PlayerPrefs.GetInt("coins");
-        int selectedCharType = PlayerPrefs.GetInt("SelectedCharType");
         getSelectedType = PlayerPrefs.GetInt("SelectedCharType");
         // The lock state comes from thisPlayerID2's key, while the purchase below writes both ids'
         // keys.
@@ -106,16 +102,12 @@ public class PlayerSelectionButton : MonoBehaviour {
     public void SelectionMade()
     {
 
-        int playerToBeCheck = PlayerPrefs.GetInt("character" + thisPlayerID2);
         getPlayer = PlayerPrefs.GetInt("character" + thisPlayerID2);
         //player that we selected
-        int playerSelected = PlayerPrefs.GetInt("player");
         getPref = PlayerPrefs.GetInt("player");
-        int playerCoins = PlayerPrefs.GetInt("coins");
         getCoins = PlayerPrefs.GetInt("coins");
 
 
-        getPref = PlayerPrefs.GetInt("player");
         getPref2 = PlayerPrefs.GetInt("player_check2");
         print(getPref2);
         // Comparing "player" with thisPlayerID2 means tapping the button of the character already

@@ -14,10 +14,8 @@ public class SpecialCharacterButton : MonoBehaviour {
     void Start ()
     {
         // Same ownership rule as character buttons: the key holds its own id when unlocked.
-        int playerToBeCheck = PlayerPrefs.GetInt("character" + thisPlayerID);
         getPlayer = PlayerPrefs.GetInt("character" + thisPlayerID);
         //player that we selected
-        int playerSelected = PlayerPrefs.GetInt("player");
         getPref = PlayerPrefs.GetInt("player");
 
         if (getPlayer == thisPlayerID)
