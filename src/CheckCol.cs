@@ -52,8 +52,8 @@ public class CheckCol : MonoBehaviour
             // allBones.
             if (cliffJumper.GetComponent<ColSystem>().counter <= 9)
             {
-                int temp = cliffJumper.GetComponent<ColSystem>().counter;
-                cliffJumper.GetComponent<ColSystem>().allBones[temp] = this.gameObject;
+                int slot = cliffJumper.GetComponent<ColSystem>().counter;
+                cliffJumper.GetComponent<ColSystem>().allBones[slot] = this.gameObject;
                 cliffJumper.GetComponent<ColSystem>().counter++;
                 reduceFallingSpeed = true;
             }

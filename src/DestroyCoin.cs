@@ -7,9 +7,9 @@ public class DestroyCoin : MonoBehaviour {
 
     void OnTriggerEnter()
     {
-        int randomG = PlayerPrefs.GetInt("coins");
-        randomG += 1;
-        PlayerPrefs.SetInt("coins", randomG);
+        int coins = PlayerPrefs.GetInt("coins");
+        coins += 1;
+        PlayerPrefs.SetInt("coins", coins);
         Destroy(gameObject);
     }
 }

@@ -122,19 +122,19 @@ public class PlayerSelectionButton : MonoBehaviour {
                     // The parent's name must have at least 7 characters and a digit at index 6, or
                     // Substring or int.Parse throws and the purchase stops before any coins are
                     // taken.
-                    var x = this.gameObject.transform.parent.gameObject.name;
-                    int bytecount = x.Length;
+                    var parentName = this.gameObject.transform.parent.gameObject.name;
+                    int nameLength = parentName.Length;
 
-                    if (bytecount > 7)
+                    if (nameLength > 7)
                     {
-                        txt = x.Substring(6, 1);
+                        txt = parentName.Substring(6, 1);
                         PlayerPrefs.SetInt("player_check2", int.Parse(txt));
                     }
-                    else if (bytecount <= 7)
+                    else if (nameLength <= 7)
                     {
-                        txt = x.Substring(6, 1);
-                        int z = int.Parse(txt);
-                        if (z < 9)
+                        txt = parentName.Substring(6, 1);
+                        int digit = int.Parse(txt);
+                        if (digit < 9)
                         {
                             PlayerPrefs.SetInt("player_check2", int.Parse(txt));
                         }

@@ -12,7 +12,7 @@ public class Swipe : MonoBehaviour
     private Vector3 pos1, pos2;
     [HideInInspector]
     public bool hasSwiped;
-    private bool firtTap;
+    private bool firstTap;
 
     public float NewX, NewY;
     public GameObject player;
@@ -133,7 +133,7 @@ public class Swipe : MonoBehaviour
         touchPos1 = Input.mousePosition;
         if (hasSwiped == false)
         {
-            if (!firtTap)
+            if (!firstTap)
             {
                 if (specialCharacter == false)
                 {

@@ -67,10 +67,10 @@ public class UIactions : MonoBehaviour {
         // is then destroyed, which stops the loop.
         if(addCoins)
         {
-            int z = PlayerPrefs.GetInt("coins");
-            z += 4;
+            int coins = PlayerPrefs.GetInt("coins");
+            coins += 4;
             coinCounter += 4;
-            PlayerPrefs.SetInt("coins", z);
+            PlayerPrefs.SetInt("coins", coins);
             if(coinCounter >= 100)
             {
                 PlayerPrefs.SetInt("gift", 1);
